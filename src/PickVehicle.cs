@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// No behaviour yet.
+/// </summary>
+public class PickVehicle : MonoBehaviour {
+	
+	// Use this for initialization
+	void Start ()
+	{
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+	
+}
