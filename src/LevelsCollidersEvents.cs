@@ -1,13 +1,8 @@
 using UnityEngine;
 using System.Collections;
-using TouchScript.Gestures;
 using System;
 using System.Collections.Generic;
-using DG.Tweening;
-using TouchScript.Examples.UI;
-using UnitySampleAssets.CrossPlatformInput;
 using EVP;
-using TouchScript.Utils.Display;
 using UnityEngine.UI;
 
 
