@@ -30,7 +30,7 @@ public class DriveModeController : MonoBehaviour {
 
     public void back()
     {
-        SceneManager.LoadScene("");
+        SceneManager.LoadScene("MainMenu");
     }
 
 
