@@ -55,8 +55,8 @@ public class PlaneFlaying : MonoBehaviour {
 			driveManager.objectiveComplete.transform.FindChild("Next").gameObject.SetActive(false);
 		}
 		int curLevel = PlayerPrefs.GetInt("levelno");
-		// levelno and totallevelsno both advance only when the highest unlocked level is beaten;
-		// for example beating 3 of 3 saves 4 and 4.
+		// levelno always moves on by one; totallevelsno follows only when the highest unlocked
+		// level is beaten. For example beating 3 of 3 saves 4 and 4, and 2 of 5 saves 3 and 5.
 		if(PlayerPrefs.GetInt("levelno") >= PlayerPrefs.GetInt("totallevelsno"))
 		{
 			curLevel++;
@@ -66,9 +66,8 @@ public class PlaneFlaying : MonoBehaviour {
 		}
 		else
 		{
-			// The postfix ++ stores the old value, so replaying an earlier level leaves levelno as
-			// it was.
-			PlayerPrefs.SetInt("levelno",curLevel++);
+			// Replaying an earlier level saves the next one and leaves totallevelsno as it was.
+			PlayerPrefs.SetInt("levelno",++curLevel);
 			Debug.Log("current level Val" + PlayerPrefs.GetInt("levelno"));
 		}
 		Debug.Log("toatallevels" + PlayerPrefs.GetInt("totallevelsno"));

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // The engine stand-in keeps its state in statics, so tests run one at a time.
@@ -38,5 +39,56 @@ public abstract class EngineTest
 		AudioSource click = Make("effectsButton").AddComponent<AudioSource>();
 		Make("SoundManager").AddComponent<SoundManager>().efxSource = click;
 		return click;
+	}
+}
+
+/// <summary>
+/// Tests on the game scene, TransportCity, built by the example's scene builder.
+/// </summary>
+public abstract class SceneTest : EngineTest
+{
+	protected TransportCityScene scene;
+
+	protected DriveModeManager manager => scene.manager;
+
+	protected TransportCityScene Open(int level, int drivemode = 2)
+	{
+		PlayerPrefs.SetInt("drivemode", drivemode);
+		PlayerPrefs.SetInt("levelno", level);
+		SceneManager.LoadScene("TransportCity");
+		scene = TransportCityScene.Build();
+		Frames(2);
+		return scene;
+	}
+
+	/// <summary>
+	/// The passenger walks until it reaches its pick point; then, as the engine would, the passenger
+	/// gets the pick point's trigger and the limo the passenger's.
+	/// </summary>
+	protected void Board()
+	{
+		Passenger walker = scene.passenger;
+		for (int i = 0; i < 400 && (walker.target == null || Vector3.Distance(walker.transform.position, walker.target.position) > 0.01f); i++)
+		{
+			EngineLoop.Frame(0.1f);
+		}
+		walker.gameObject.SendMessage("OnTriggerEnter", walker.target.GetComponent<Collider>());
+		manager.LimoCar.SendMessage("OnTriggerEnter", walker.GetComponent<Collider>());
+	}
+
+	/// <summary>
+	/// Opens the zone, as the level's chain would, and drives into it.
+	/// </summary>
+	protected void Reach(GameObject zone)
+	{
+		zone.SetActive(true);
+		Assert.True(scene.Enter(zone.name));
+	}
+
+	protected static Collider Thing(string name, string tag = "Untagged")
+	{
+		GameObject thing = Make(name);
+		thing.tag = tag;
+		return thing.AddComponent<BoxCollider>();
 	}
 }
