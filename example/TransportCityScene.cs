@@ -103,6 +103,25 @@ public class TransportCityScene
 		return vehicle;
 	}
 
+	// A carrier of the limo, hidden until a mission: the part driven, which takes the level's zones,
+	// and the part towed.
+	static GameObject Carrier(string name, string driven, string towed, out GameObject front)
+	{
+		GameObject carrier = Make(name, null, false);
+		front = Vehicle(driven, carrier);
+		front.AddComponent<LevelsCollidersEvents>();
+		Make(towed, carrier).AddComponent<Rigidbody>();
+		return carrier;
+	}
+
+	// The limo shown riding on a carrier while the real one is hidden.
+	static GameObject Dummy(string name, GameObject carrier, float z)
+	{
+		GameObject dummy = Make(name, carrier, false);
+		dummy.transform.position = new Vector3(0f, 2f, z);
+		return dummy;
+	}
+
 	static T Child<T>(string name, GameObject parent) where T : Component, new()
 	{
 		return Make(name, parent).AddComponent<T>();
@@ -141,20 +160,11 @@ public class TransportCityScene
 		m.LimoCar.AddComponent<LimozHealth>().healthBar = Make("HealthBar");
 		Child<Image>("healthBar", m.LimoCar.GetComponent<LimozHealth>().healthBar);
 
-		m.Truck = Make("Truck", null, false);
-		m.truckFront = Vehicle("Front", m.Truck);
-		m.truckFront.AddComponent<LevelsCollidersEvents>();
-		Make("group3", m.Truck).AddComponent<Rigidbody>();
-		m.limoDummyTruck = Make("LimoDummyTruck", m.Truck, false);
-		m.limoDummyTruck.transform.position = new Vector3(0f, 2f, 25f);
+		m.Truck = Carrier("Truck", "Front", "group3", out m.truckFront);
+		m.limoDummyTruck = Dummy("LimoDummyTruck", m.Truck, 25f);
 		m.truck_bridge = Make("TruckBridge");
-
-		m.Train = Make("Train", null, false);
-		m.trainFront = Vehicle("semi_root", m.Train);
-		m.trainFront.AddComponent<LevelsCollidersEvents>();
-		Make("trailer_root", m.Train).AddComponent<Rigidbody>();
-		m.limoDummyTrain = Make("LimoDummyTrain", m.Train, false);
-		m.limoDummyTrain.transform.position = new Vector3(0f, 2f, 300f);
+		m.Train = Carrier("Train", "semi_root", "trailer_root", out m.trainFront);
+		m.limoDummyTrain = Dummy("LimoDummyTrain", m.Train, 300f);
 		m.train_Bridge = Make("TrainBridge");
 
 		m.cargoPlane = Make("CargoPlane", null, false);
