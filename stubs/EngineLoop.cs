@@ -126,20 +126,14 @@ namespace UnityEngine
 			List<MonoBehaviour> found = new List<MonoBehaviour>();
 			foreach (GameObject go in objects.ToArray())
 			{
-				foreach (Component component in go.components)
-				{
-					if (component is MonoBehaviour behaviour)
-					{
-						found.Add(behaviour);
-					}
-				}
+				found.AddRange(go.OwnBehaviours());
 			}
 			return found;
 		}
 
 		static bool Runs(MonoBehaviour behaviour)
 		{
-			return behaviour.awoken && behaviour.enabled && !behaviour.gameObject.destroyed && behaviour.gameObject.activeInHierarchy;
+			return behaviour.awoken && behaviour.enabled && behaviour.gameObject.activeInHierarchy;
 		}
 
 		// Awake the first time the behaviour's object is active, then OnEnable while it is enabled.
