@@ -63,7 +63,7 @@ public class TransportCityScene
 		return true;
 	}
 
-	static GameObject Make(string name, GameObject parent = null, bool active = true)
+	public static GameObject Make(string name, GameObject parent = null, bool active = true)
 	{
 		GameObject go = new GameObject(name);
 		go.transform.SetParent(parent?.transform);

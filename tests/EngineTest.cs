@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static TransportCityScene;
 
 // The engine stand-in keeps its state in statics, so tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -21,14 +22,6 @@ public abstract class EngineTest
 		{
 			EngineLoop.Frame(seconds);
 		}
-	}
-
-	protected static GameObject Make(string name, bool active = true, GameObject parent = null)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.SetParent(parent?.transform);
-		go.SetActive(active);
-		return go;
 	}
 
 	/// <summary>

@@ -4,13 +4,14 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static TransportCityScene;
 
 public class MenuTests : EngineTest
 {
 	MainMenuController MainMenu()
 	{
 		MainMenuController menu = Make("MainMenuController").AddComponent<MainMenuController>();
-		menu.exitPanel = Make("ExitPanel", false);
+		menu.exitPanel = Make("ExitPanel", null, false);
 		Frames(1);
 		return menu;
 	}
@@ -56,9 +57,9 @@ public class MenuTests : EngineTest
 	ModeSelectionController ModeSelection()
 	{
 		ModeSelectionController modes = Make("ModeSelection").AddComponent<ModeSelectionController>();
-		modes.loadingpanel = Make("Loading", false);
-		modes.fms = Make("FreeHighlight", false);
-		modes.cms = Make("CareerHighlight", false);
+		modes.loadingpanel = Make("Loading", null, false);
+		modes.fms = Make("FreeHighlight", null, false);
+		modes.cms = Make("CareerHighlight", null, false);
 		Frames(1);
 		return modes;
 	}
@@ -105,15 +106,15 @@ public class MenuTests : EngineTest
 	{
 		LevelSelectionController levels = Make("LevelSelection").AddComponent<LevelSelectionController>();
 		levels.levelPanel1 = Make("Panel1");
-		levels.levelPanel2 = Make("Panel2", false);
-		levels.loading = Make("Loading", false);
+		levels.levelPanel2 = Make("Panel2", null, false);
+		levels.loading = Make("Loading", null, false);
 		levels.lockImg = new GameObject[9];
 		levels.levelImage = new GameObject[10];
 		for (int i = 0; i < 10; i++)
 		{
-			levels.levelImage[i] = Make("Preview" + (i + 1), false);
+			levels.levelImage[i] = Make("Preview" + (i + 1), null, false);
 			buttons[i] = Make((i + 1).ToString());
-			GameObject highlight = Make("Highlight", true, buttons[i]);
+			GameObject highlight = Make("Highlight", buttons[i]);
 			highlight.tag = "hvr";
 			highlight.AddComponent<Image>().enabled = false;
 		}

@@ -4,6 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityStandardAssets.SceneUtils;
 using Xunit;
+using static TransportCityScene;
 
 public class SmallScriptTests : EngineTest
 {
@@ -52,8 +53,8 @@ public class SmallScriptTests : EngineTest
 	[Fact]
 	public void CameraSwitchCyclesAndLabelsTheActiveObject()
 	{
-		CameraSwitch cameras = Make("CameraSwitch", false).AddComponent<CameraSwitch>();
-		cameras.objects = new[] { Make("Front"), Make("Side", false), Make("Top", false) };
+		CameraSwitch cameras = Make("CameraSwitch", null, false).AddComponent<CameraSwitch>();
+		cameras.objects = new[] { Make("Front"), Make("Side", null, false), Make("Top", null, false) };
 		cameras.text = Make("Label").AddComponent<Text>();
 		cameras.gameObject.SetActive(true);
 		Frames(1);
@@ -105,7 +106,7 @@ public class SmallScriptTests : EngineTest
 	{
 		GameObject menu = Make("Menu");
 		SceneAndURLLoader loader = menu.AddComponent<SceneAndURLLoader>();
-		Make("PauseMenu", true, menu).AddComponent<PauseMenu>();
+		Make("PauseMenu", menu).AddComponent<PauseMenu>();
 		Frames(1);
 		Time.timeScale = 0f;
 
@@ -183,7 +184,7 @@ public class SmallScriptTests : EngineTest
 	{
 		GameObject car = Make("Car");
 		car.AddComponent<SWS.splineMove>().speed = 2f;
-		GameObject wheel = Make("Wheel", true, car);
+		GameObject wheel = Make("Wheel", car);
 		wheel.AddComponent<WheelRotation1>();
 		Frames(1, 0.25f);
 		Assert.Equal(15f, wheel.transform.rotation.eulerAngles.x, 2);
