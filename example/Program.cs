@@ -4,8 +4,8 @@ using UnityEngine.SceneManagement;
 
 /// <summary>
 /// The start: does the engine's part for the game scene. It loads TransportCity on the career level
-/// given, drives the vehicle the camera follows through the zones named, one after another, and
-/// prints what the game shows after each.
+/// given, drives the vehicle the camera follows through the zones named, one after another, boards the
+/// passenger when one walks to the limo, and prints what the game shows after each.
 /// </summary>
 public static class Program
 {
@@ -25,6 +25,10 @@ public static class Program
 		for (int i = 1; i < args.Length; i++)
 		{
 			bool entered = scene.Enter(args[i]);
+			if (scene.passenger.enabled && scene.passenger.gameObject.activeInHierarchy)
+			{
+				scene.Board();
+			}
 			scene.Run(4f);
 			Report(scene, (entered ? "zone '" : "no zone '") + args[i] + "'");
 		}

@@ -63,6 +63,21 @@ public class TransportCityScene
 		return true;
 	}
 
+	/// <summary>
+	/// The passenger walks until it reaches its pick point; then, as the engine would, the passenger
+	/// gets the pick point's trigger and the limo the passenger's.
+	/// </summary>
+	public void Board()
+	{
+		Passenger walker = passenger;
+		for (int i = 0; i < 400 && (walker.target == null || Vector3.Distance(walker.transform.position, walker.target.position) > 0.01f); i++)
+		{
+			EngineLoop.Frame(0.1f);
+		}
+		walker.gameObject.SendMessage("OnTriggerEnter", walker.target.GetComponent<Collider>());
+		manager.LimoCar.SendMessage("OnTriggerEnter", walker.GetComponent<Collider>());
+	}
+
 	public static GameObject Make(string name, GameObject parent = null, bool active = true)
 	{
 		GameObject go = new GameObject(name);

@@ -55,21 +55,6 @@ public abstract class SceneTest : EngineTest
 	}
 
 	/// <summary>
-	/// The passenger walks until it reaches its pick point; then, as the engine would, the passenger
-	/// gets the pick point's trigger and the limo the passenger's.
-	/// </summary>
-	protected void Board()
-	{
-		Passenger walker = scene.passenger;
-		for (int i = 0; i < 400 && (walker.target == null || Vector3.Distance(walker.transform.position, walker.target.position) > 0.01f); i++)
-		{
-			EngineLoop.Frame(0.1f);
-		}
-		walker.gameObject.SendMessage("OnTriggerEnter", walker.target.GetComponent<Collider>());
-		manager.LimoCar.SendMessage("OnTriggerEnter", walker.GetComponent<Collider>());
-	}
-
-	/// <summary>
 	/// Opens the zone, as the level's chain would, and drives into it.
 	/// </summary>
 	protected void Reach(GameObject zone)

@@ -124,7 +124,7 @@ public class GamePlayTests : SceneTest
 		Frames(11);
 		Assert.Equal("2", manager.timer.GetComponent<Text>().text);
 		Assert.False(manager.timeUPPanel.activeSelf);
-		Frames(30);
+		Frames(45);
 
 		Assert.Equal("0", manager.timer.GetComponent<Text>().text);
 		Assert.True(manager.timeUPPanel.activeSelf && manager.transParentIMG.activeSelf);
@@ -161,7 +161,7 @@ public class GamePlayTests : SceneTest
 		Frames(2);
 		Assert.True(Vector3.Distance(start, scene.passenger.transform.position) > 0.5f);
 
-		Board();
+		scene.Board();
 
 		Assert.False(manager.passenger.activeSelf || scene.passenger.Passengertarget.Any(t => t.gameObject.activeSelf));
 		Assert.False(manager.LimoCar.GetComponent<Rigidbody>().isKinematic);

@@ -121,7 +121,7 @@ public class MissionTests : SceneTest
 		{
 			if (step[0] == "board")
 			{
-				Board();
+				scene.Board();
 			}
 			else
 			{
@@ -165,6 +165,7 @@ public class MissionTests : SceneTest
 			fills[i] = green.fillAmount;
 		}
 		Assert.True(manager.RefuelBar.activeSelf);
+		Assert.Equal((0f + 0.1f) / 150, fills[0]);
 		Assert.True(fills[2] - fills[1] > fills[1] - fills[0] && fills[0] > 0f);
 
 		manager.LimoCar.SendMessage("OnTriggerExit", zone);
