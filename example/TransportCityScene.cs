@@ -311,10 +311,12 @@ public class TransportCityScene
 			limo.GetComponent<Rigidbody>().isKinematic = true;
 			limo.GetComponent<AudioSource>().enabled = false;
 			Make("boxCollider", limo).AddComponent<BoxCollider>();
-			Make("leftPos", limo).AddComponent<BoxCollider>();
-			limo.transform.FindChild("leftPos").gameObject.AddComponent<SpawnCharact>();
-			Make("rightPos", limo).AddComponent<BoxCollider>();
-			limo.transform.FindChild("rightPos").gameObject.AddComponent<SpawnCharact>();
+			foreach (string side in new[] { "leftPos", "rightPos" })
+			{
+				GameObject door = Make(side, limo);
+				door.AddComponent<BoxCollider>();
+				door.AddComponent<SpawnCharact>();
+			}
 			player.redpoints[i] = Make("RedPoint", limo);
 			player.redpoints[i].AddComponent<MeshRenderer>();
 			player.greenpoints[i] = Make("GreenPoint", limo);

@@ -80,9 +80,7 @@ public class GamePlayTests : SceneTest
 
 	void Hit(string tag = "Untagged")
 	{
-		GameObject wall = Make("Wall");
-		wall.tag = tag;
-		manager.LimoCar.SendMessage("OnCollisionEnter", new Collision(wall));
+		manager.LimoCar.SendMessage("OnCollisionEnter", new Collision(Thing("Wall", tag).gameObject));
 	}
 
 	[Fact]
@@ -117,9 +115,7 @@ public class GamePlayTests : SceneTest
 	[Fact]
 	public void TimerCountsDownAndTimeUpRunsOnce()
 	{
-		PlayerPrefs.SetInt("drivemode", 2);
-		PlayerPrefs.SetInt("levelno", 1);
-		scene = TransportCityScene.Build();
+		Open(1);
 		manager.timer.GetComponent<Timer>().countdown = 3;
 		Frames(11);
 		Assert.Equal("2", manager.timer.GetComponent<Text>().text);
