@@ -878,10 +878,13 @@ public class LevelsCollidersEvents : MonoBehaviour
 		// CancelInvoke stops any repeating Invoke the timer started, since disabling the component
 		// alone would not stop it.
 		driveManager.timer.GetComponent<Timer> ().CancelInvoke ();
-		// Finishing level 10 neither unlocks a level nor counts towards the rating prompt.
+		// Finishing level 10 neither unlocks a level nor counts towards the rating prompt; it hides
+		// the Next button, as there is no level after it.
 		if (PlayerPrefs.GetInt ("levelno") != 10) {
 			checkNextLevel ();
 			checkRateUsVisibleTime ();
+		} else {
+			driveManager.objectiveComplete.transform.FindChild ("Next").gameObject.SetActive (false);
 		}
 
 	}

@@ -107,9 +107,9 @@ public class PickUpVehicle : MonoBehaviour {
 		driveManager.Cam_Main.GetComponent<VehicleCameraController>().target = T_P_C.transform.FindChild("ThirdPersonController").transform;
 		driveManager.Cam_Main.GetComponent<VehicleCameraController>().orbitSettings.distance = 5.0f;
 		driveManager.Cam_Main.GetComponent<VehicleCameraController>().smoothFollowSettings.distance = 5.0f;
-		// The player is offset on x only, by changePlayerPosition (±5 from SpawnCharact), so they
-		// land on the side they got in from.
-		driveManager.T_P_C.transform.GetChild(0).gameObject.transform.position = new Vector3 (currentLimo.transform.position.x + changePlayerPosition, currentLimo.transform.position.y, currentLimo.transform.position.z);
+		// The player is offset along the limo's own right, by changePlayerPosition (±5 from
+		// SpawnCharact), so they land on the side they got in from.
+		driveManager.T_P_C.transform.GetChild(0).gameObject.transform.position = currentLimo.transform.position + currentLimo.transform.right * changePlayerPosition;
 		driveManager.otherVehiclesControls.SetActive(false);
 		driveManager.T_P_C.SetActive(true);
 		driveManager.T_P_UI.SetActive(true);

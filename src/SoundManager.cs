@@ -35,9 +35,9 @@ public class SoundManager : MonoBehaviour {
 
 	public void PlaySingle(AudioClip clip)
 	{
-		// Callers pass efxSource.clip, so this replays the button's own clip on its own source.
-		efxSource.clip = clip;
-		efxSource.Play();
+		// Plays the clip once on the effects source and leaves that source's own clip, the button
+		// click, as it is.
+		efxSource.PlayOneShot(clip);
 	}
 
 	void Update()

@@ -20,6 +20,6 @@ public class WheelRotation1 : MonoBehaviour
     void RotateWheel()
     {
         // The rotation is applied about the local X axis each frame and scales with frame time.
-        transform.Rotate(transform.rotation.x + rotationSpeed * Time.deltaTime, 0, 0);
+        transform.Rotate(rotationSpeed * Time.deltaTime, 0, 0);
     }
 }

@@ -45,8 +45,19 @@ namespace UnityEngine
 
 		public bool isPlaying { get; private set; }
 
+		/// <summary>
+		/// Host-side record, not Unity API: the clips played with PlayOneShot, in order.
+		/// </summary>
+		public readonly List<AudioClip> oneShots = new List<AudioClip>();
+
 		public void Play()
 		{
+			isPlaying = true;
+		}
+
+		public void PlayOneShot(AudioClip clip)
+		{
+			oneShots.Add(clip);
 			isPlaying = true;
 		}
 	}

@@ -133,7 +133,8 @@ public class GamePlayTests : SceneTest
 	{
 		Open(1);
 		Assert.Equal("Lo", scene.objectiveText.text);
-		Assert.Equal("effectsWritting", SoundManager.instance.efxSource.clip.name);
+		AudioSource effects = SoundManager.instance.efxSource;
+		Assert.Equal(("effectsWritting", "effectsButton"), (effects.oneShots.Last().name, effects.clip.name));
 		Frames(60, 0.05f);
 		Assert.Equal("Load the Limo Car to transport truck. ", scene.objectiveText.text);
 		Assert.True(manager.typewriteObj.activeSelf);
@@ -144,6 +145,7 @@ public class GamePlayTests : SceneTest
 		Assert.True(manager.typewriteObj.activeSelf);
 		scene.objectiveText.GetComponent<UITextTypeWriter>().skipTyping();
 		Assert.False(manager.typewriteObj.activeSelf);
+		Assert.Equal("effectsButton", effects.oneShots.Last().name);
 	}
 
 	[Fact]

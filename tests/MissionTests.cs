@@ -207,7 +207,7 @@ public class MissionTests : SceneTest
 		Reach(manager.destinationParkingCollider);
 		SoundManager sounds = SoundManager.instance;
 		Assert.Equal(0f, sounds.musicSource.volume);
-		Assert.Equal("effectslvlCmplt", sounds.efxSource.clip.name);
+		Assert.Equal(("effectslvlCmplt", "effectsButton"), (sounds.efxSource.oneShots.Last().name, sounds.efxSource.clip.name));
 		Assert.Equal(new[] { "showBanner", "showAd interstitial-on-gameplay-end" }, MoPubAds.Requests.Skip(MoPubAds.Requests.Count - 2));
 		Assert.True(manager.LimoCar.GetComponent<Rigidbody>().isKinematic && !manager.LimoCar.GetComponent<AudioSource>().enabled);
 		Assert.True(manager.objectiveComplete.activeSelf && manager.transParentIMG.activeSelf && manager.removeads.activeSelf);

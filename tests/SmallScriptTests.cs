@@ -19,7 +19,7 @@ public class SmallScriptTests : EngineTest
 
 		AudioClip clip = new AudioClip(), other = new AudioClip();
 		sounds.PlaySingle(clip);
-		Assert.Same(clip, sounds.efxSource.clip);
+		Assert.Same(clip, sounds.efxSource.oneShots[^1]);
 		Assert.True(sounds.efxSource.isPlaying);
 		for (int i = 0; i < 20; i++)
 		{
