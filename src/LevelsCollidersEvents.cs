@@ -93,7 +93,7 @@ public class LevelsCollidersEvents : MonoBehaviour
 				}
 				break;
 			case 5:
-				fivevelScenerio (other);
+				fiveLevelScenerio (other);
 				// On this level every trigger, including traffic and the destination, resets the
 				// camera to smooth follow before the objective check.
 				driveManager.Cam_Main.GetComponent <VehicleCameraController> ().smoothfollowCam ();
@@ -471,7 +471,7 @@ public class LevelsCollidersEvents : MonoBehaviour
 	/// <summary>
 	/// Level 5: limo onto the truck, truck to its drop-off zone, then limo to the destination.
 	/// </summary>
-	void fivevelScenerio (Collider other)
+	void fiveLevelScenerio (Collider other)
 	{
 
 		switch (other.name) {

@@ -79,14 +79,14 @@ public class PlaneFlaying : MonoBehaviour {
 	/// </summary>
 	void checkRateUsVisibleTime()
 	{
-		int PlayLoadingScenescountcheck = PlayerPrefs.GetInt("rateuscount");
-		PlayLoadingScenescountcheck++;
-		PlayerPrefs.SetInt("rateuscount", PlayLoadingScenescountcheck);
+		int rateUsCount = PlayerPrefs.GetInt("rateuscount");
+		rateUsCount++;
+		PlayerPrefs.SetInt("rateuscount", rateUsCount);
 		if (PlayerPrefs.GetInt("rateuscount") == 3) {
 			driveManager.removeads.SetActive (false);
 			driveManager.rateUSDialog.SetActive (true);
 			PlayerPrefs.SetInt ("rateuscount", 0);
-			PlayLoadingScenescountcheck = 0;
+			rateUsCount = 0;
 		}
 	}
 }
