@@ -247,7 +247,7 @@ public class LevelsCollidersEvents : MonoBehaviour
 			driveManager.Truck.transform.FindChild ("group3").gameObject.GetComponent<Rigidbody> ().isKinematic = false;
 			// Input is redirected to the truck cab's controller. The drive UI now steers whatever
 			// vehicleInput points at.
-			driveManager.GetComponent<DriveModeManager> ().vehicleInput = driveManager.Truck.transform.FindChild ("Front").gameObject.GetComponent<CarController> ().inputs;
+			driveManager.vehicleInput = driveManager.Truck.transform.FindChild ("Front").gameObject.GetComponent<CarController> ().inputs;
 			driveManager.stationParkingCollider.SetActive (true);
 			driveManager.arrow.GetComponent<MeshRenderer> ().enabled = false;
 			// The guide arrow is the child named "arrow" on whichever vehicle is active. The old
@@ -303,7 +303,7 @@ public class LevelsCollidersEvents : MonoBehaviour
 			driveManager.Cam_Main.GetComponent<VehicleCameraController> ().target = driveManager.Train.transform.FindChild ("semi_root").gameObject.transform;
 			driveManager.Cam_Main.GetComponent<VehicleCameraController> ().orbitSettings.distance = 35;// for orbit
 			driveManager.Cam_Main.GetComponent<VehicleCameraController> ().smoothFollowSettings.distance = 35;// for SmoothFollowCam
-			driveManager.GetComponent<DriveModeManager> ().vehicleInput = driveManager.Train.transform.FindChild ("semi_root").gameObject.GetComponent<CarController> ().inputs;
+			driveManager.vehicleInput = driveManager.Train.transform.FindChild ("semi_root").gameObject.GetComponent<CarController> ().inputs;
 			driveManager.LimoCar.SetActive (false);
 			driveManager.train_Bridge.SetActive (false);
 			driveManager.trainstationParkingCollider.SetActive (true);
@@ -332,7 +332,7 @@ public class LevelsCollidersEvents : MonoBehaviour
 
 
 			driveManager.LimoCar.GetComponent<Rigidbody> ().isKinematic = false;
-			driveManager.GetComponent<DriveModeManager> ().vehicleInput = driveManager.LimoCar.GetComponent<CarController> ().inputs;
+			driveManager.vehicleInput = driveManager.LimoCar.GetComponent<CarController> ().inputs;
 			driveManager.train_Bridge.SetActive (true);
 			driveManager.destinationParkingCollider.SetActive (true);
 			driveManager.arrow.GetComponent<MeshRenderer> ().enabled = false;
@@ -415,7 +415,7 @@ public class LevelsCollidersEvents : MonoBehaviour
 			driveManager.Cam_Main.GetComponent<VehicleCameraController> ().smoothFollowSettings.distance = 30;
 			driveManager.Truck.transform.FindChild ("Front").gameObject.GetComponent<Rigidbody> ().isKinematic = false;				
 			driveManager.Truck.transform.FindChild ("group3").gameObject.GetComponent<Rigidbody> ().isKinematic = false;
-			driveManager.GetComponent<DriveModeManager> ().vehicleInput = driveManager.Truck.transform.FindChild ("Front").gameObject.GetComponent<CarController> ().inputs;
+			driveManager.vehicleInput = driveManager.Truck.transform.FindChild ("Front").gameObject.GetComponent<CarController> ().inputs;
 			driveManager.airStripCollider.SetActive (true);
 			driveManager.arrow.GetComponent<MeshRenderer> ().enabled = false;
 			driveManager.arrow = driveManager.Truck.transform.FindChild ("Front").transform.FindChild ("arrow").gameObject;
@@ -488,7 +488,7 @@ public class LevelsCollidersEvents : MonoBehaviour
 			driveManager.Cam_Main.GetComponent<VehicleCameraController> ().smoothFollowSettings.distance = 30;
 			driveManager.Truck.transform.FindChild ("Front").gameObject.GetComponent<Rigidbody> ().isKinematic = false;				
 			driveManager.Truck.transform.FindChild ("group3").gameObject.GetComponent<Rigidbody> ().isKinematic = false;
-			driveManager.GetComponent<DriveModeManager> ().vehicleInput = driveManager.Truck.transform.FindChild ("Front").gameObject.GetComponent<CarController> ().inputs;
+			driveManager.vehicleInput = driveManager.Truck.transform.FindChild ("Front").gameObject.GetComponent<CarController> ().inputs;
 			driveManager.truckDestinationCollider.SetActive (true);
 			driveManager.arrow.GetComponent<MeshRenderer> ().enabled = false;
 			driveManager.arrow = driveManager.Truck.transform.FindChild ("Front").transform.FindChild ("arrow").gameObject;
@@ -571,7 +571,7 @@ public class LevelsCollidersEvents : MonoBehaviour
 			driveManager.Cam_Main.GetComponent<VehicleCameraController> ().target = driveManager.Train.transform.FindChild ("semi_root").gameObject.transform;
 			driveManager.Cam_Main.GetComponent<VehicleCameraController> ().orbitSettings.distance = 35;// for orbit
 			driveManager.Cam_Main.GetComponent<VehicleCameraController> ().smoothFollowSettings.distance = 35;// for SmoothFollowCam
-			driveManager.GetComponent<DriveModeManager> ().vehicleInput = driveManager.Train.transform.FindChild ("semi_root").gameObject.GetComponent<CarController> ().inputs;
+			driveManager.vehicleInput = driveManager.Train.transform.FindChild ("semi_root").gameObject.GetComponent<CarController> ().inputs;
 			driveManager.LimoCar.SetActive (false);
 			driveManager.train_Bridge.SetActive (false);
 			driveManager.trainstationParkingCollider.SetActive (true);
@@ -599,7 +599,7 @@ public class LevelsCollidersEvents : MonoBehaviour
 
 
 			driveManager.LimoCar.GetComponent<Rigidbody> ().isKinematic = false;
-			driveManager.GetComponent<DriveModeManager> ().vehicleInput = driveManager.LimoCar.GetComponent<CarController> ().inputs;
+			driveManager.vehicleInput = driveManager.LimoCar.GetComponent<CarController> ().inputs;
 			driveManager.train_Bridge.SetActive (true);
 			driveManager.planeParkingCollider.SetActive (true);
 			driveManager.arrow.GetComponent<MeshRenderer> ().enabled = false;
@@ -645,7 +645,7 @@ public class LevelsCollidersEvents : MonoBehaviour
 			driveManager.Cam_Main.GetComponent<VehicleCameraController> ().target = driveManager.Train.transform.FindChild ("semi_root").gameObject.transform;
 			driveManager.Cam_Main.GetComponent<VehicleCameraController> ().orbitSettings.distance = 35;// for orbit
 			driveManager.Cam_Main.GetComponent<VehicleCameraController> ().smoothFollowSettings.distance = 35;// for SmoothFollowCam
-			driveManager.GetComponent<DriveModeManager> ().vehicleInput = driveManager.Train.transform.FindChild ("semi_root").gameObject.GetComponent<CarController> ().inputs;
+			driveManager.vehicleInput = driveManager.Train.transform.FindChild ("semi_root").gameObject.GetComponent<CarController> ().inputs;
 			driveManager.LimoCar.SetActive (false);
 			driveManager.train_Bridge.SetActive (false);
 			driveManager.trainstationParkingCollider.SetActive (true);
@@ -671,7 +671,7 @@ public class LevelsCollidersEvents : MonoBehaviour
 			driveManager.Cam_Main.GetComponent<VehicleCameraController> ().orbitSettings.distance = 10;// for orbit
 			driveManager.Cam_Main.GetComponent<VehicleCameraController> ().smoothFollowSettings.distance = 10;
 			driveManager.LimoCar.GetComponent<Rigidbody> ().isKinematic = false;
-			driveManager.GetComponent<DriveModeManager> ().vehicleInput = driveManager.LimoCar.GetComponent<CarController> ().inputs;
+			driveManager.vehicleInput = driveManager.LimoCar.GetComponent<CarController> ().inputs;
 			driveManager.train_Bridge.SetActive (true);
 			driveManager.destinationParkingCollider.SetActive (true);
 			driveManager.arrow.GetComponent<MeshRenderer> ().enabled = false;
@@ -760,7 +760,7 @@ public class LevelsCollidersEvents : MonoBehaviour
 
 			driveManager.Truck.transform.FindChild ("Front").gameObject.GetComponent<Rigidbody> ().isKinematic = false;				
 			driveManager.Truck.transform.FindChild ("group3").gameObject.GetComponent<Rigidbody> ().isKinematic = false;
-			driveManager.GetComponent<DriveModeManager> ().vehicleInput = driveManager.Truck.transform.FindChild ("Front").gameObject.GetComponent<CarController> ().inputs;
+			driveManager.vehicleInput = driveManager.Truck.transform.FindChild ("Front").gameObject.GetComponent<CarController> ().inputs;
 			driveManager.stationParkingCollider.SetActive (true);
 			driveManager.arrow.GetComponent<MeshRenderer> ().enabled = false;
 			driveManager.arrow = driveManager.Truck.transform.FindChild ("Front").transform.FindChild ("arrow").gameObject;
@@ -809,7 +809,7 @@ public class LevelsCollidersEvents : MonoBehaviour
 			driveManager.Cam_Main.GetComponent<VehicleCameraController> ().target = driveManager.Train.transform.FindChild ("semi_root").gameObject.transform;
 			driveManager.Cam_Main.GetComponent<VehicleCameraController> ().orbitSettings.distance = 35;// for orbit
 			driveManager.Cam_Main.GetComponent<VehicleCameraController> ().smoothFollowSettings.distance = 35;// for SmoothFollowCam
-			driveManager.GetComponent<DriveModeManager> ().vehicleInput = driveManager.Train.transform.FindChild ("semi_root").gameObject.GetComponent<CarController> ().inputs;
+			driveManager.vehicleInput = driveManager.Train.transform.FindChild ("semi_root").gameObject.GetComponent<CarController> ().inputs;
 			driveManager.LimoCar.SetActive (false);
 			driveManager.train_Bridge.SetActive (false);
 			driveManager.trainstationParkingCollider.SetActive (true);
@@ -837,7 +837,7 @@ public class LevelsCollidersEvents : MonoBehaviour
 
 
 			driveManager.LimoCar.GetComponent<Rigidbody> ().isKinematic = false;
-			driveManager.GetComponent<DriveModeManager> ().vehicleInput = driveManager.LimoCar.GetComponent<CarController> ().inputs;
+			driveManager.vehicleInput = driveManager.LimoCar.GetComponent<CarController> ().inputs;
 			driveManager.train_Bridge.SetActive (true);
 			driveManager.destinationParkingCollider.SetActive (true);
 			driveManager.arrow.GetComponent<MeshRenderer> ().enabled = false;

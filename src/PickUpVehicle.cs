@@ -74,7 +74,7 @@ public class PickUpVehicle : MonoBehaviour {
 		driveManager.Cam_Main.GetComponent<VehicleCameraController>().smoothFollowSettings.distance = 10.0f;
 		driveManager.Cam_Main.GetComponent<VehicleCameraController>().targetFixedPosition = currentLimo.transform;
 		// The input must be rebound, or the controls would still steer the previous vehicle.
-		driveManager.GetComponent<DriveModeManager>().vehicleInput = currentLimo.gameObject.GetComponent<CarController>().inputs;
+		driveManager.vehicleInput = currentLimo.GetComponent<CarController>().inputs;
 		driveManager.otherVehiclesControls.SetActive(true);
 		driveManager.T_P_C.SetActive(false);
 		driveManager.T_P_UI.SetActive(false);

@@ -30,7 +30,7 @@ public class SwitchLimoz : MonoBehaviour {
 			limoz[cv].GetComponent<Rigidbody>().isKinematic = false;
 			driveManager.Cam_Main.GetComponent<VehicleCameraController>().target = limoz[cv].transform;
 			driveManager.Cam_Main.GetComponent<VehicleCameraController>().targetFixedPosition = limoz[cv].transform;
-			driveManager.GetComponent<DriveModeManager>().vehicleInput = limoz[cv].gameObject.GetComponent<CarController>().inputs;
+			driveManager.vehicleInput = limoz[cv].GetComponent<CarController>().inputs;
 		}
 		else
 		{
@@ -39,7 +39,7 @@ public class SwitchLimoz : MonoBehaviour {
 			limoz[cv].GetComponent<Rigidbody>().isKinematic = false;
 			driveManager.Cam_Main.GetComponent<VehicleCameraController>().target = limoz[cv].transform;
 			driveManager.Cam_Main.GetComponent<VehicleCameraController>().targetFixedPosition = limoz[cv].transform;
-			driveManager.GetComponent<DriveModeManager>().vehicleInput = limoz[cv].gameObject.GetComponent<CarController>().inputs;
+			driveManager.vehicleInput = limoz[cv].GetComponent<CarController>().inputs;
 		}
 	}
 }
