@@ -99,7 +99,7 @@ public class LevelsCollidersEvents : MonoBehaviour
 				driveManager.Cam_Main.GetComponent <VehicleCameraController> ().smoothfollowCam ();
 				// The plane bridge collider is excluded so that driving onto the bridge does not
 				// count as a step.
-				if (!other.gameObject.name.Equals ("Destination") && !other.gameObject.name.Equals ("RefuelCollider") && !other.gameObject.tag.Equals ("traffic") && !other.gameObject.name.Equals ("planebridgecollider") && !other.gameObject.tag.Equals ("traffic")) {
+				if (!other.gameObject.name.Equals ("Destination") && !other.gameObject.name.Equals ("RefuelCollider") && !other.gameObject.tag.Equals ("traffic") && !other.gameObject.name.Equals ("planebridgecollider")) {
 					driveManager.objectiveCounter += 1;
 					driveManager.typewriteObj.SetActive (true);
 					driveManager.typewritertext.GetComponent<UITextTypeWriter> ().typeText ();

@@ -32,7 +32,6 @@ public class LimozHealth : MonoBehaviour {
 				driveManager.LimoCar.SetActive(false);
 				driveManager.timer.GetComponent<Timer>().enabled = false;
 				driveManager.timer.GetComponent<Timer>().CancelInvoke();
-				driveManager.LimoCar.SetActive(false);
 				driveManager.cargoPlane.SetActive(false);
 				driveManager.Train.SetActive(false);
 				driveManager.Truck.SetActive(false);
