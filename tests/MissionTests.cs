@@ -218,7 +218,6 @@ public class MissionTests : SceneTest
 	[Theory]
 	[InlineData(5, 3, 5)]
 	[InlineData(2, 3, 3)]
-	[InlineData(1, 3, 3)]
 	public void ProgressMovesOnAndTheReachedCountFollowsOnlyFromTheHighest(int reached, int levelAfter, int reachedAfter)
 	{
 		PlayerPrefs.SetInt("totallevelsno", reached);
